@@ -1,0 +1,10 @@
+namespace Limilabs
+{
+	internal enum BlockState
+	{
+		NeedMore = 0,
+		BlockDone = 1,
+		FinishStarted = 2,
+		FinishDone = 3,
+	}
+}

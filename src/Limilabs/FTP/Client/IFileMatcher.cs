@@ -1,0 +1,7 @@
+namespace Limilabs.FTP.Client
+{
+	internal interface IFileMatcher
+	{
+		bool Matches(FtpItem item);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Limilabs.FTP.Client
+{
+	internal interface IListingScanner
+	{
+		FtpItem Parse(string line);
+	}
+}

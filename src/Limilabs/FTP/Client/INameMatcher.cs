@@ -1,0 +1,7 @@
+namespace Limilabs.FTP.Client
+{
+	internal interface INameMatcher
+	{
+		bool Matches(string name);
+	}
+}

@@ -1,0 +1,8 @@
+namespace Limilabs.FTP.Client
+{
+	internal enum ITokenType
+	{
+		Month = 0,
+		Number = 1,
+	}
+}

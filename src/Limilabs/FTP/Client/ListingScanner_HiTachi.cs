@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+namespace Limilabs.FTP.Client
+{
+	internal class ListingScanner_HiTachi : IListingScanner
+	{
+		private static readonly string[] _dateFormats;
+		static ListingScanner_HiTachi()
+		{
+			ListingScanner_HiTachi._dateFormats = new string[] { "yyyy-MM-dd' 'HH':'mm':'ss", "yyyy-MM-dd' 'HH':'mm':'ss'.'fff", "yyyy-MM-dd", "HH':'mm':'ss" };
+		}
+		public FtpItem Parse(string line)
+		{
+			List<Token> tokens = (new ListingScanner(line)).Scan(4);
+			FtpItem item = new FtpItem(line);
+			item.ModifyDate = DateTime.ParseExact(string.Concat(tokens[0].Value, " ", tokens[1].Value), ListingScanner_HiTachi._dateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None);
+			item.IsFolder = tokens[2].Value == "<DIR>";
+			item.IsFile = !item.IsFolder;
+			if (!item.IsFolder)
+			{
+				item.Size = new long?(long.Parse(tokens[2].Value));
+			}
+			item.Name = tokens[3].Value;
+			return item;
+		}
+		public static bool IsValid(string line)
+		{
+			List<Token> tokens = (new ListingScanner(line)).Scan(4);
+			int num = tokens.Count - 2;
+			int num1 = 0;
+			while (num1 < num)
+			{
+				if (!ListingScanner_HiTachi.IsValidDate(tokens[num1].Value, tokens[num1 + 1].Value))
+				{
+					num1++;
+				}
+				else
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+		public static bool IsValidDate(string Date, string Time)
+		{
+			DateTime dateTime;
+			return DateTime.TryParseExact(string.Concat(Date, " ", Time), ListingScanner_HiTachi._dateFormats, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out dateTime);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Limilabs
+{
+	internal enum FlushType
+	{
+		None = 0,
+		Partial = 1,
+		Sync = 2,
+		Full = 3,
+		Finish = 4,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Limilabs
+{
+	internal interface ICertificate
+	{
+		bool IsLicensePresent();
+		string Load();
+	}
+}

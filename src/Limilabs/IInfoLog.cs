@@ -1,0 +1,7 @@
+namespace Limilabs
+{
+	internal interface IInfoLog
+	{
+		void Info(string message);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Limilabs
+{
+	internal interface IPublicKeyProvider
+	{
+		PublicKey GetPublicKey();
+	}
+}

@@ -1,0 +1,30 @@
+using System.IO;
+using System.Net.Security;
+using Limilabs.FTP.Client;
+
+internal class SslStreamFactory
+{
+    SSLConfiguration _configuration;
+
+    public SSLConfiguration Configuration
+    {
+        get
+        {
+            return _configuration;
+        }
+        set
+        {
+            _configuration = value;
+        }
+    }
+
+    public SslStream Create(Stream stream)
+    {
+        return new SslStream(stream, false, Configuration._0, Configuration.SelectLocalCertificate);
+    }
+
+    public void Authenticate(SslStream stream)
+    {
+        stream.AuthenticateAsClient(Configuration.TargetHost, Configuration.ClientCertificates, Configuration.EnabledSslProtocols, Configuration.CheckCertificateRevocation);
+    }
+}
