@@ -3,8 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using Limilabs;
 
-internal sealed class MainForm : Form, IMainView
+internal sealed class MainForm : Form, IProgressWindow
 {
 	private readonly MainPresenter presenter;
 
@@ -50,7 +51,7 @@ internal sealed class MainForm : Form, IMainView
 		}
 	}
 
-	public void AppendTitle(string text)
+	public void ShowProcessName(string text)
 	{
 		// Appends to the existing title, so repeated calls keep adding text.
 		Text = Text + Messages.amh(970801487) + text;
@@ -123,7 +124,7 @@ internal sealed class MainForm : Form, IMainView
 		PerformLayout();
 	}
 
-	void IMainView.zl()
+	void IProgressWindow.Close()
 	{
 		Close();
 	}

@@ -3,8 +3,9 @@
 using System;
 using System.Threading;
 using System.Diagnostics;
+using System.Windows.Forms;
 
-sealed class TraceLogger : NativeArgument
+sealed partial class TraceLogger : NativeArgument
 {
     public void LogMessage(string message)
     {
@@ -17,5 +18,17 @@ sealed class TraceLogger : NativeArgument
 			now,
 			message
 		});
+    }
+}
+
+static class Program
+{
+    [STAThread]
+    static void Main()
+    {
+        using (MainForm form = new MainForm(new AppSettings()))
+        {
+            form.ShowDialog();
+        }
     }
 }

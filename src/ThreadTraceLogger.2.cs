@@ -4,7 +4,7 @@ using System;
 using System.Threading;
 using System.Diagnostics;
 
-internal sealed class ThreadTraceLogger : TraceSourceOwner
+internal sealed partial class ThreadTraceLogger
 {
 	public void TraceThreadEvent(string e)
 	{
@@ -13,6 +13,6 @@ internal sealed class ThreadTraceLogger : TraceSourceOwner
 		DateTime now = DateTime.Now;
 		
 		// Kept in the build only because this file defines TRACE.
-		ahz.TraceEvent(TraceEventType.Information, 0, ResourceStrings.ami(-1438588380), threadId, now, e);
+		traceSource.TraceEvent(TraceEventType.Information, 0, Messages.amh(-1438588380), threadId, now, e);
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 
-internal sealed class ThreadTraceLogger: TraceEventSinkBase
+internal sealed partial class ThreadTraceLogger : NativeArgument
 {
     // Methods
     public void LogMessage(String message)
@@ -11,7 +11,7 @@ internal sealed class ThreadTraceLogger: TraceEventSinkBase
         // Local time, not UTC.
         DateTime timestamp = DateTime.Now;
         // Argument order must match the looked-up format's placeholders: thread, time, message.
-        AppTraceSource.TraceEvent(TraceEventType.Information, 0, ResourceLookup.amh(-2090954335), new object[] { threadId, timestamp, message });
+        traceSource.TraceEvent(TraceEventType.Information, 0, Messages.amh(-2090954335), new object[] { threadId, timestamp, message });
     }
 
 }

@@ -4,7 +4,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 
-internal sealed class TraceLogger : TraceSourceBase
+internal sealed partial class TraceLogger
 {
   public void WriteTrace(string e)
   {
@@ -12,7 +12,7 @@ internal sealed class TraceLogger : TraceSourceBase
     int num = Thread.CurrentThread.GetHashCode();
     DateTime dateTime = DateTime.Now;
     // Format arguments stay in order: thread, local time, message.
-    ajc.TraceEvent(TraceEventType.Information, 0, MessageCatalog.amg(-1381111016), new object[3]
+    traceSource.TraceEvent(TraceEventType.Information, 0, Messages.amh(-1381111016), new object[3]
     {
       (object) num,
       (object) dateTime,

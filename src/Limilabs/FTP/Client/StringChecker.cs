@@ -5,7 +5,7 @@ namespace Limilabs.FTP.Client
 	{
 		public static void CheckFilePath(string name)
 		{
-			ThrowIf.IsArgumentNull(name, "name");
+			Guard.ThrowIfNull(name, "name");
 			if (name.Contains("/") || name.Contains("\\"))
 			{
 				throw new ArgumentException("Item name is not in MLSD format. Name has path separator character.");
