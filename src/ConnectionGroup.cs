@@ -41,8 +41,9 @@ internal sealed class ConnectionGroup
 
     protected void OnProgress(object sender, ProgressEventArgs args)
     {
-        if (m_Progress != null)
-            m_Progress(sender, args);
+        EventHandler<ProgressEventArgs> progress = m_Progress;
+        if (progress != null)
+            progress(sender, args);
     }
 
     public void AddConnection(Connection connection)

@@ -33,7 +33,7 @@ internal sealed class IpAddressHelper
         return ((uIP & 0xFF000000) == 0x0A000000) ||
                ((uIP & 0xFFF00000) == 0xAC100000) ||
                ((uIP & 0xFFFF0000) == 0xC0A80000) ||
-               ((uIP & 0xFFFF0000) == 0xC0A80000) ||
+               ((uIP & 0xFFFF0000) == 0xA9FE0000) ||
                ((uIP & 0xFF000000) == 0x7F000000);
     }
 }

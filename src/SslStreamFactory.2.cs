@@ -2,19 +2,17 @@ using System.IO;
 using System.Net.Security;
 using Limilabs.FTP.Client;
 
-internal class SslStreamFactory
+internal partial class SslStreamFactory
 {
-    SSLConfiguration _configuration;
-
     public SSLConfiguration Configuration
     {
         get
         {
-            return _configuration;
+            return configuration;
         }
         set
         {
-            _configuration = value;
+            configuration = value;
         }
     }
 

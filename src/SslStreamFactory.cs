@@ -6,7 +6,7 @@ using System.IO;
 
 #endregion
 
-internal sealed class SslStreamFactory
+internal sealed partial class SslStreamFactory
 {
     #region Fields
 

@@ -26,7 +26,7 @@ namespace Limilabs.FTP.Client
 			}
 			if (stringIndex < 0)
 			{
-				return this._fPattern[patIdx] == '*';
+				return this._fPattern[patIdx] == '*' && this.Recur(str, stringIndex, patIdx - 1, true);
 			}
 			char chr = this._fPattern[patIdx];
 			if (chr == '*')

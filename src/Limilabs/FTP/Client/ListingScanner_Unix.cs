@@ -207,7 +207,7 @@ namespace Limilabs.FTP.Client
 		}
 		private static string GetMonth(string monthName)
 		{
-			monthName = monthName.ToLower();
+			monthName = monthName.ToUpperInvariant();
 			List<string> names = new List<string>();
 			names.Add("JAN");
 			names.Add("FEB");
