@@ -34,12 +34,12 @@ internal sealed class MainForm : Form, IProgressWindow
 	{
 		base.OnLoad(e);
 		// The presenter is started only after base loading, once the controls exist.
-		presenter.afy();
+		presenter.ShowProcessName();
 	}
 
 	private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		presenter.afy(Messages.amh(970801645));
+		presenter.OpenLink(Messages.amh(970801645));
 	}
 
 	private void OnOpenClicked(object sender, EventArgs e)
@@ -47,7 +47,7 @@ internal sealed class MainForm : Form, IProgressWindow
 		openFileDialog.Filter = Messages.amh(970801554);
 		if (openFileDialog.ShowDialog() == DialogResult.OK)
 		{
-			presenter.afz(openFileDialog.FileName);
+			presenter.InstallLicense(openFileDialog.FileName);
 		}
 	}
 

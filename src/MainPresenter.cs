@@ -19,12 +19,12 @@ internal sealed class MainPresenter
         this.settings = settings;
     }
 
-    public void afy()
+    public void ShowProcessName()
     {
         view.ShowProcessName(Process.GetCurrentProcess().ProcessName);
     }
 
-    public void afy(string link)
+    public void OpenLink(string link)
     {
         try
         {
@@ -40,7 +40,7 @@ internal sealed class MainPresenter
     /// Copies the file into the licence folder under its own name and closes the window. On
     /// failure the error is shown and the window stays.
     /// </summary>
-    public void afz(string fileName)
+    public void InstallLicense(string fileName)
     {
         string target = Path.Combine(settings.LicenseFolder, Path.GetFileName(fileName));
         try

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-sealed partial class TraceLogger : NativeArgument
+sealed partial class TraceLogger : TraceSourceOwner
 {
     public void LogMessage(string message)
     {

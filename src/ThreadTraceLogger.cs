@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 
-internal sealed partial class ThreadTraceLogger : NativeArgument
+internal sealed partial class ThreadTraceLogger : TraceSourceOwner
 {
     // Methods
     public void LogMessage(String message)

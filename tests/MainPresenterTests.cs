@@ -43,7 +43,7 @@ public class MainPresenterTests : IDisposable
             string file = Path.Combine(source, name);
             File.WriteAllText(file, "content of " + name);
 
-            presenter.afz(file);
+            presenter.InstallLicense(file);
 
             string copy = Path.Combine(folder, name);
             Assert.Equal("content of " + name, File.ReadAllText(copy));
@@ -54,7 +54,7 @@ public class MainPresenterTests : IDisposable
     [Fact]
     public void InstallingAMissingFileShowsAnErrorAndKeepsTheWindow()
     {
-        presenter.afz(Path.Combine(source, "missing.xml"));
+        presenter.InstallLicense(Path.Combine(source, "missing.xml"));
 
         Assert.Equal(new[] { "error" }, window.Calls);
         Assert.Empty(Directory.GetFiles(folder));
@@ -63,7 +63,7 @@ public class MainPresenterTests : IDisposable
     [Fact]
     public void OpeningALinkThatCannotBeStartedShowsAnError()
     {
-        presenter.afy(Path.Combine(source, "no-such-program"));
+        presenter.OpenLink(Path.Combine(source, "no-such-program"));
 
         Assert.Equal(new[] { "error" }, window.Calls);
     }

@@ -22,7 +22,7 @@ public class TraceLoggerTests
         public override void WriteLine(string message) { }
     }
 
-    private static RecordingListener Listen(NativeArgument logger)
+    private static RecordingListener Listen(TraceSourceOwner logger)
     {
         RecordingListener listener = new RecordingListener();
         logger.traceSource.Listeners.Add(listener);
