@@ -19,7 +19,7 @@ internal class PrivateAddressChecker
         {
             Array.Reverse(addressBytes, 0, addressBytes.Length);
         }
-        uint num = BitConverter.ToUInt32(addressBytes, 0);
-        return (num & 4278190080u) == 167772160u || (num & 4293918720u) == 2886729728u || (num & 4294901760u) == 3232235520u || (num & 4294901760u) == 2851995648u || (num & 4278190080u) == 2130706432u;
+        uint addressValue = BitConverter.ToUInt32(addressBytes, 0);
+        return (addressValue & 4278190080u) == 167772160u || (addressValue & 4293918720u) == 2886729728u || (addressValue & 4294901760u) == 3232235520u || (addressValue & 4294901760u) == 2851995648u || (addressValue & 4278190080u) == 2130706432u;
     }
 }

@@ -9,12 +9,12 @@ sealed partial class TraceLogger : TraceSourceOwner
 {
     public void LogMessage(string message)
     {
-        int @as = Thread.CurrentThread.GetHashCode();
+        int threadId = Thread.CurrentThread.GetHashCode();
         DateTime now = DateTime.Now;
         // TraceEvent calls compile in only because TRACE is defined above; timestamp is local
         // time.
         traceSource.TraceEvent(TraceEventType.Information, 0, "[{0}][{1:yyyy/MM/dd-HH:mm:ss.fff}][{2}]", new object[]{
-			@as,
+			threadId,
 			now,
 			message
 		});

@@ -7,14 +7,14 @@ internal static class SocketHelper
     public static void SetKeepAlive(Socket socket, TimeSpan time, TimeSpan interval)
     {
         socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
-        uint num = (uint)time.TotalMilliseconds;
-        uint num2 = (uint)interval.TotalMilliseconds;
-        int num3 = Marshal.SizeOf(typeof(uint));
-        byte[] array = new byte[num3 * 3];
-        BitConverter.GetBytes(num).CopyTo(array, 0);
-        BitConverter.GetBytes(num).CopyTo(array, num3);
-        BitConverter.GetBytes(num2).CopyTo(array, num3 * 2);
-        socket.IOControl(IOControlCode.KeepAliveValues, array, null);
+        uint timeMilliseconds = (uint)time.TotalMilliseconds;
+        uint intervalMilliseconds = (uint)interval.TotalMilliseconds;
+        int size = Marshal.SizeOf(typeof(uint));
+        byte[] optionValues = new byte[size * 3];
+        BitConverter.GetBytes(timeMilliseconds).CopyTo(optionValues, 0);
+        BitConverter.GetBytes(timeMilliseconds).CopyTo(optionValues, size);
+        BitConverter.GetBytes(intervalMilliseconds).CopyTo(optionValues, size * 2);
+        socket.IOControl(IOControlCode.KeepAliveValues, optionValues, null);
     }
 
     public static bool IsConnected(Socket socket)

@@ -6,17 +6,17 @@ using System.Threading;
 
 internal sealed partial class TraceLogger
 {
-  public void WriteTrace(string e)
+  public void WriteTrace(string message)
   {
     // Hash code identifies the calling thread in each entry.
-    int num = Thread.CurrentThread.GetHashCode();
-    DateTime dateTime = DateTime.Now;
+    int threadId = Thread.CurrentThread.GetHashCode();
+    DateTime now = DateTime.Now;
     // Format arguments stay in order: thread, local time, message.
     traceSource.TraceEvent(TraceEventType.Information, 0, Messages.amh(-1381111016), new object[3]
     {
-      (object) num,
-      (object) dateTime,
-      (object) e
+      threadId,
+      now,
+      message
     });
   }
 }

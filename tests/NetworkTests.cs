@@ -56,7 +56,7 @@ public class NetworkTests
     {
         Assert.Equal("EPRT |1|192.0.2.10|2121|", new ActivePortCommand(IPAddress.Parse("192.0.2.10"), 2121).Value());
         Assert.Equal("EPRT |2|2001:DB8::1|2121|", new ActivePortCommand(IPAddress.Parse("2001:db8::1"), 2121).Value());
-        Assert.Equal("PORT 192,0,2,10,8,74", new ActivePortPasv(IPAddress.Parse("192.0.2.10"), 2122).Create());
+        Assert.Equal("PORT 192,0,2,10,8,74", new ActivePortIPv4Command(IPAddress.Parse("192.0.2.10"), 2122).Create());
     }
 
     [Fact]

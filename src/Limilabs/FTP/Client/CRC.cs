@@ -13,7 +13,7 @@ namespace Limilabs.FTP.Client
 		}
 		private void Reset()
 		{
-			this._value = 4294967295;
+			this._value = uint.MaxValue;
 		}
 		public uint Compute(byte[] bytes, int start, int length)
 		{
@@ -24,28 +24,28 @@ namespace Limilabs.FTP.Client
 		public uint Compute(Stream stream)
 		{
 			this.Reset();
-			byte[] numArray = new byte[BufferSize];
-			int num;
-			while ((num = stream.Read(numArray, 0, numArray.Length)) > 0)
+			byte[] buffer = new byte[BufferSize];
+			int count;
+			while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
 			{
-				this.UpdateWithBlock(numArray, 0, num);
+				this.UpdateWithBlock(buffer, 0, count);
 			}
 			return this.Value();
 		}
 		public uint Compute(Stream stream, long size)
 		{
 			this.Reset();
-			byte[] numArray = new byte[BufferSize];
-			while (size > (long)0)
+			byte[] buffer = new byte[BufferSize];
+			while (size > 0)
 			{
-				int num = (int)Math.Min(size, (long)numArray.Length);
-				num = stream.Read(numArray, 0, num);
-				if (num == 0)
+				int count = (int)Math.Min(size, buffer.Length);
+				count = stream.Read(buffer, 0, count);
+				if (count == 0)
 				{
 					break;
 				}
-				this.UpdateWithBlock(numArray, 0, num);
-				size -= (long)num;
+				this.UpdateWithBlock(buffer, 0, count);
+				size -= count;
 			}
 			return this.Value();
 		}
@@ -76,32 +76,32 @@ namespace Limilabs.FTP.Client
 		}
 		private void UpdateWithBlock(byte[] bytes, int start, int length)
 		{
-			int num = start + length;
-			for (int i = start; i < num; i++)
+			int end = start + length;
+			for (int i = start; i < end; i++)
 			{
 				this._value = CRC._table[((int)this._value ^ bytes[i]) & 255] ^ this._value >> 8;
 			}
 		}
 		private static uint[] CreateTable()
 		{
-			uint[] numArray = new uint[256];
-			for (uint i = (uint)0; i < 256; i++)
+			uint[] table = new uint[256];
+			for (uint i = 0; i < 256; i++)
 			{
-				uint num = i;
+				uint entry = i;
 				for (int j = 0; j < 8; j++)
 				{
-					if ((num & 1) != 1)
+					if ((entry & 1) != 1)
 					{
-						num >>= 1;
+						entry >>= 1;
 					}
 					else
 					{
-						num = 3988292384 ^ num >> 1;
+						entry = 3988292384 ^ entry >> 1;
 					}
 				}
-				numArray[(int)i] = num;
+				table[(int)i] = entry;
 			}
-			return numArray;
+			return table;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 namespace Limilabs.FTP.Client
 {
-	internal enum ITokenType
+	internal enum TokenType
 	{
 		Month = 0,
 		Number = 1,
