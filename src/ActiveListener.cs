@@ -8,7 +8,7 @@ internal sealed class ActiveListener : Connection
     {
         listener = new System.Net.Sockets.Socket(address.AddressFamily, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
         // Binds the socket to an address and a port taken from portRange before listening starts.
-        new SocketOptions(address, portRange).sv(listener);
+        new SocketOptions(address, portRange).BindWithRetry(listener);
         // The backlog is one because only the server's single data connection is expected.
         listener.Listen(1);
     }
@@ -39,7 +39,7 @@ internal sealed class ActiveListener : Connection
     /// The accepted socket is closed before the listener, and it may still be null if no connection
     /// arrived.
     /// </summary>
-    public override void Close2()
+    public override void Disconnect()
     {
         accepted?.Close();
         listener.Close();
@@ -55,12 +55,12 @@ internal sealed class ActiveListener : Connection
 
     private void WaitForConnection()
     {
-        // The wait is limited by ReceiveTimeout, and 258 is WaitHandle.WaitTimeout. When time runs
-        // out, the exception reports the local endpoint.
+        // The wait is limited by ReceiveTimeout. When time runs out, the exception reports the local
+        // endpoint.
         if (System.Threading.WaitHandle.WaitAny(new System.Threading.WaitHandle[1]
         {
             acceptResult.AsyncWaitHandle
-        }, listener.ReceiveTimeout) == 258)
+        }, listener.ReceiveTimeout) == System.Threading.WaitHandle.WaitTimeout)
         {
             throw new Limilabs.FTP.Client.FtpException(Messages.amh(970802345), new object[1]
             {

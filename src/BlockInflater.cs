@@ -1,4 +1,5 @@
 using System;
+using Limilabs;
 
 internal sealed partial class BlockInflater
 {
@@ -6,7 +7,7 @@ internal sealed partial class BlockInflater
     /// Current step of the block decoder. Decompress resumes from here on every call, so a single
     /// block may span many calls.
     /// </summary>
-    private BlockState mode;
+    private InflateBlockMode mode;
 
     #region Fields
 
@@ -67,7 +68,7 @@ internal sealed partial class BlockInflater
         Window = new byte[windowSize];
         WindowSize = windowSize;
         ChecksumSource = checksumSource;
-        mode = BlockState.Type;
+        mode = InflateBlockMode.Type;
         ResetState();
     }
 
@@ -81,14 +82,14 @@ internal sealed partial class BlockInflater
     internal uint ResetState()
     {
         var previous = Checksum;
-        mode = BlockState.Type;
+        mode = InflateBlockMode.Type;
         BitCount = 0;
         BitBuffer = 0;
         ReadPos = WritePos = 0;
 
         if (ChecksumSource != null)
         {
-            Context.ox = Checksum = global::Checksum.jx(0, null, 0, 0);
+            Context.Adler32 = Checksum = global::Checksum.Adler32(0, null, 0, 0);
         }
 
         return previous;
@@ -100,8 +101,8 @@ internal sealed partial class BlockInflater
 
         // The input cursor, bit buffer and write position are worked on in locals. Every return
         // path writes them back first.
-        int nextIn = Context.ol;
-        int availIn = Context.om;
+        int nextIn = Context.NextIn;
+        int availIn = Context.AvailableBytesIn;
 
         int bits = BitBuffer;
         int bitCount = BitCount;
@@ -122,28 +123,28 @@ internal sealed partial class BlockInflater
         {
             switch (mode)
             {
-                case BlockState.Type:
+                case InflateBlockMode.Type:
                     // Three header bits are needed. When input runs out, the state is saved and
                     // the call returns so it can resume here.
                     while (bitCount < 3)
                     {
                         if (availIn != 0)
                         {
-                            // Consuming input replaces the incoming result with 0.
-                            result = 0;
+                            // Consuming input replaces the incoming result with Z_OK.
+                            result = ZlibConst.Z_OK;
                         }
                         else
                         {
                             BitBuffer = bits;
                             BitCount = bitCount;
-                            Context.om = availIn;
-                            Context.oo += nextIn - Context.ol;
-                            Context.ol = nextIn;
+                            Context.AvailableBytesIn = availIn;
+                            Context.TotalBytesIn += nextIn - Context.NextIn;
+                            Context.NextIn = nextIn;
                             WritePos = writeIndex;
                             return FlushWindow(result);
                         }
                         availIn--;
-                        bits |= ((Context.ok[nextIn++]) & 0xff) << bitCount;
+                        bits |= ((Context.InputBuffer[nextIn++]) & 0xff) << bitCount;
                         bitCount += 8;
                     }
 
@@ -163,7 +164,7 @@ internal sealed partial class BlockInflater
                             temp = bitCount & 7;
                             bits >>= temp;
                             bitCount -= temp;
-                            mode = BlockState.Lens;
+                            mode = InflateBlockMode.Lens;
                             break;
 
                         // fixed blocks
@@ -174,74 +175,74 @@ internal sealed partial class BlockInflater
                             int[][] distanceTree = new int[1][];
                             // Fixed blocks use predefined trees. Only the 3 header bits come from
                             // the input.
-                            HuffmanTreeBuilder.we(literalBits, distanceBits, literalTree, distanceTree, Context);
-                            Codes.va(literalBits[0], distanceBits[0], literalTree[0], 0, distanceTree[0], 0);
+                            HuffmanTreeBuilder.BuildFixedTrees(literalBits, distanceBits, literalTree, distanceTree, Context);
+                            Codes.Init(literalBits[0], distanceBits[0], literalTree[0], 0, distanceTree[0], 0);
 
                             bits >>= 3;
                             bitCount -= 3;
 
-                            mode = BlockState.Codes;
+                            mode = InflateBlockMode.Codes;
                             break;
 
                         // dynamic blocks
                         case 2:
                             bits >>= 3;
                             bitCount -= 3;
-                            mode = BlockState.Table;
+                            mode = InflateBlockMode.Table;
                             break;
 
                         // Type 3 is reserved and is rejected.
                         case 3:
                             bits >>= 3;
                             bitCount -= 3;
-                            mode = BlockState.Bad;
-                            Context.ou = Messages.amh(970808332);
+                            mode = InflateBlockMode.Bad;
+                            Context.Message = Messages.amh(970808332);
 
-                            result = -3;
+                            result = ZlibConst.Z_DATA_ERROR;
                             BitBuffer = bits;
                             BitCount = bitCount;
-                            Context.om = availIn;
-                            Context.oo += nextIn - Context.ol;
-                            Context.ol = nextIn;
+                            Context.AvailableBytesIn = availIn;
+                            Context.TotalBytesIn += nextIn - Context.NextIn;
+                            Context.NextIn = nextIn;
                             WritePos = writeIndex;
                             return FlushWindow(result);
                     }
                     break;
 
-                case BlockState.Lens:
+                case InflateBlockMode.Lens:
                     // Collects LEN and its one's complement NLEN, 16 bits each.
                     while (bitCount < 32)
                     {
                         if (availIn != 0)
                         {
-                            result = 0;
+                            result = ZlibConst.Z_OK;
                         }
                         else
                         {
                             BitBuffer = bits;
                             BitCount = bitCount;
-                            Context.om = availIn;
-                            Context.oo += nextIn - Context.ol;
-                            Context.ol = nextIn;
+                            Context.AvailableBytesIn = availIn;
+                            Context.TotalBytesIn += nextIn - Context.NextIn;
+                            Context.NextIn = nextIn;
                             WritePos = writeIndex;
                             return FlushWindow(result);
                         }
                         availIn--;
-                        bits |= ((Context.ok[nextIn++]) & 0xff) << bitCount;
+                        bits |= ((Context.InputBuffer[nextIn++]) & 0xff) << bitCount;
                         bitCount += 8;
                     }
 
                     // For example, a LEN of 5 must be followed by an NLEN of 0xFFFA.
                     if ((((~bits) >> 16) & 0xffff) != (bits & 0xffff))
                     {
-                        mode = BlockState.Bad;
-                        Context.ou = Messages.amh(970808363);
-                        result = -3;
+                        mode = InflateBlockMode.Bad;
+                        Context.Message = Messages.amh(970808363);
+                        result = ZlibConst.Z_DATA_ERROR;
                         BitBuffer = bits;
                         BitCount = bitCount;
-                        Context.om = availIn;
-                        Context.oo += nextIn - Context.ol;
-                        Context.ol = nextIn;
+                        Context.AvailableBytesIn = availIn;
+                        Context.TotalBytesIn += nextIn - Context.NextIn;
+                        Context.NextIn = nextIn;
                         WritePos = writeIndex;
                         return FlushWindow(result);
                     }
@@ -253,17 +254,17 @@ internal sealed partial class BlockInflater
 
                     // A zero-length stored block goes straight to the next header, or to the drain
                     // step if it is the final block.
-                    mode = StoredRemaining != 0 ? BlockState.Stored : LastBlock != 0 ? BlockState.Dry : BlockState.Type;
+                    mode = StoredRemaining != 0 ? InflateBlockMode.Stored : LastBlock != 0 ? InflateBlockMode.Dry : InflateBlockMode.Type;
                     break;
 
-                case BlockState.Stored:
+                case InflateBlockMode.Stored:
                     if (availIn == 0)
                     {
                         BitBuffer = bits;
                         BitCount = bitCount;
-                        Context.om = availIn;
-                        Context.oo += nextIn - Context.ol;
-                        Context.ol = nextIn;
+                        Context.AvailableBytesIn = availIn;
+                        Context.TotalBytesIn += nextIn - Context.NextIn;
+                        Context.NextIn = nextIn;
                         WritePos = writeIndex;
                         return FlushWindow(result);
                     }
@@ -293,16 +294,16 @@ internal sealed partial class BlockInflater
                             {
                                 BitBuffer = bits;
                                 BitCount = bitCount;
-                                Context.om = availIn;
-                                Context.oo += nextIn - Context.ol;
-                                Context.ol = nextIn;
+                                Context.AvailableBytesIn = availIn;
+                                Context.TotalBytesIn += nextIn - Context.NextIn;
+                                Context.NextIn = nextIn;
                                 WritePos = writeIndex;
                                 return FlushWindow(result);
                             }
                         }
                     }
 
-                    result = 0;
+                    result = ZlibConst.Z_OK;
 
                     // Copies the smallest of remaining block bytes, available input and free
                     // window space. For example, 1000, 300 and 5000 copy 300.
@@ -315,7 +316,7 @@ internal sealed partial class BlockInflater
                     {
                         temp = space;
                     }
-                    System.Array.Copy(Context.ok, nextIn, Window, writeIndex, temp);
+                    System.Array.Copy(Context.InputBuffer, nextIn, Window, writeIndex, temp);
                     nextIn += temp;
                     availIn -= temp;
                     writeIndex += temp;
@@ -326,30 +327,30 @@ internal sealed partial class BlockInflater
                     {
                         break;
                     }
-                    mode = LastBlock != 0 ? BlockState.Dry : BlockState.Type;
+                    mode = LastBlock != 0 ? InflateBlockMode.Dry : InflateBlockMode.Type;
                     break;
 
-                case BlockState.Table:
+                case InflateBlockMode.Table:
                     // The header is 14 bits: 5 for the literal/length count, 5 for the distance
                     // count and 4 for the code-length count.
                     while (bitCount < 14)
                     {
                         if (availIn != 0)
                         {
-                            result = 0;
+                            result = ZlibConst.Z_OK;
                         }
                         else
                         {
                             BitBuffer = bits;
                             BitCount = bitCount;
-                            Context.om = availIn;
-                            Context.oo += nextIn - Context.ol;
-                            Context.ol = nextIn;
+                            Context.AvailableBytesIn = availIn;
+                            Context.TotalBytesIn += nextIn - Context.NextIn;
+                            Context.NextIn = nextIn;
                             WritePos = writeIndex;
                             return FlushWindow(result);
                         }
                         availIn--;
-                        bits |= ((Context.ok[nextIn++]) & 0xff) << bitCount;
+                        bits |= ((Context.InputBuffer[nextIn++]) & 0xff) << bitCount;
                         bitCount += 8;
                     }
 
@@ -359,14 +360,14 @@ internal sealed partial class BlockInflater
                     // distance codes.
                     if (((temp & 0x1f) > 29) || (((temp >> 5) & 0x1f) > 29))
                     {
-                        mode = BlockState.Bad;
-                        Context.ou = Messages.amh(970808776);
-                        result = -3;
+                        mode = InflateBlockMode.Bad;
+                        Context.Message = Messages.amh(970808776);
+                        result = ZlibConst.Z_DATA_ERROR;
                         BitBuffer = bits;
                         BitCount = bitCount;
-                        Context.om = availIn;
-                        Context.oo += nextIn - Context.ol;
-                        Context.ol = nextIn;
+                        Context.AvailableBytesIn = availIn;
+                        Context.TotalBytesIn += nextIn - Context.NextIn;
+                        Context.NextIn = nextIn;
                         WritePos = writeIndex;
                         return FlushWindow(result);
                     }
@@ -391,10 +392,10 @@ internal sealed partial class BlockInflater
                     bitCount -= 14;
 
                     CodeIndex = 0;
-                    mode = BlockState.BitTree;
+                    mode = InflateBlockMode.BitTree;
                     break;
 
-                case BlockState.BitTree:
+                case InflateBlockMode.BitTree:
                     // Reads 4 + HCLEN three-bit lengths in CodeLengthOrder, and the rest of the 19
                     // become zero. For example, an HCLEN of 10 reads 14.
                     while (CodeIndex < 4 + (CodeCounts >> 10))
@@ -403,20 +404,20 @@ internal sealed partial class BlockInflater
                         {
                             if (availIn != 0)
                             {
-                                result = 0;
+                                result = ZlibConst.Z_OK;
                             }
                             else
                             {
                                 BitBuffer = bits;
                                 BitCount = bitCount;
-                                Context.om = availIn;
-                                Context.oo += nextIn - Context.ol;
-                                Context.ol = nextIn;
+                                Context.AvailableBytesIn = availIn;
+                                Context.TotalBytesIn += nextIn - Context.NextIn;
+                                Context.NextIn = nextIn;
                                 WritePos = writeIndex;
                                 return FlushWindow(result);
                             }
                             availIn--;
-                            bits |= ((Context.ok[nextIn++]) & 0xff) << bitCount;
+                            bits |= ((Context.InputBuffer[nextIn++]) & 0xff) << bitCount;
                             bitCount += 8;
                         }
                         CodeLengths[CodeLengthOrder[CodeIndex++]] = bits & 7;
@@ -432,31 +433,32 @@ internal sealed partial class BlockInflater
                     // Requested lookup width. The call may change it, and DistTree reads
                     // TableBits[0] back as the number of bits to peek.
                     TableBits[0] = 7;
-                    temp = Trees.we(CodeLengths, TableBits, TableIndex, HuffmanTable, Context);
+                    temp = Trees.BuildBitLengthTree(CodeLengths, TableBits, TableIndex, HuffmanTable, Context);
 
-                    // A nonzero result aborts the call. Only -3 also leaves the decoder in Bad.
-                    if (temp != 0)
+                    // A nonzero result aborts the call. Only Z_DATA_ERROR also leaves the decoder in
+                    // Bad.
+                    if (temp != ZlibConst.Z_OK)
                     {
                         result = temp;
-                        if (result == -3)
+                        if (result == ZlibConst.Z_DATA_ERROR)
                         {
                             CodeLengths = null;
-                            mode = BlockState.Bad;
+                            mode = InflateBlockMode.Bad;
                         }
                         BitBuffer = bits;
                         BitCount = bitCount;
-                        Context.om = availIn;
-                        Context.oo += nextIn - Context.ol;
-                        Context.ol = nextIn;
+                        Context.AvailableBytesIn = availIn;
+                        Context.TotalBytesIn += nextIn - Context.NextIn;
+                        Context.NextIn = nextIn;
                         WritePos = writeIndex;
                         return FlushWindow(result);
                     }
 
                     CodeIndex = 0;
-                    mode = BlockState.DistTree;
+                    mode = InflateBlockMode.DistTree;
                     break;
 
-                case BlockState.DistTree:
+                case InflateBlockMode.DistTree:
                     // This state reads the literal/length and distance code lengths as one
                     // sequence. A repeat may therefore cross from one set into the other.
                     while (true)
@@ -472,28 +474,28 @@ internal sealed partial class BlockInflater
                         {
                             if (availIn != 0)
                             {
-                                result = 0;
+                                result = ZlibConst.Z_OK;
                             }
                             else
                             {
                                 BitBuffer = bits;
                                 BitCount = bitCount;
-                                Context.om = availIn;
-                                Context.oo += nextIn - Context.ol;
-                                Context.ol = nextIn;
+                                Context.AvailableBytesIn = availIn;
+                                Context.TotalBytesIn += nextIn - Context.NextIn;
+                                Context.NextIn = nextIn;
                                 WritePos = writeIndex;
                                 return FlushWindow(result);
                             }
                             availIn--;
-                            bits |= ((Context.ok[nextIn++]) & 0xff) << bitCount;
+                            bits |= ((Context.InputBuffer[nextIn++]) & 0xff) << bitCount;
                             bitCount += 8;
                         }
 
                         // Table entries are three ints. The second is the code's bit count and the
                         // third is the decoded symbol.
-                        temp = HuffmanTable[(TableIndex[0] + (bits & BitMasks.wl[temp])) * 3 + 1];
+                        temp = HuffmanTable[(TableIndex[0] + (bits & BitMasks.LowBits[temp])) * 3 + 1];
 
-                        int code = HuffmanTable[(TableIndex[0] + (bits & BitMasks.wl[temp])) * 3 + 2];
+                        int code = HuffmanTable[(TableIndex[0] + (bits & BitMasks.LowBits[temp])) * 3 + 2];
                         if (code < 16)
                         {
                             bits >>= temp;
@@ -515,26 +517,26 @@ internal sealed partial class BlockInflater
                             {
                                 if (availIn != 0)
                                 {
-                                    result = 0;
+                                    result = ZlibConst.Z_OK;
                                 }
                                 else
                                 {
                                     BitBuffer = bits;
                                     BitCount = bitCount;
-                                    Context.om = availIn;
-                                    Context.oo += nextIn - Context.ol;
-                                    Context.ol = nextIn;
+                                    Context.AvailableBytesIn = availIn;
+                                    Context.TotalBytesIn += nextIn - Context.NextIn;
+                                    Context.NextIn = nextIn;
                                     WritePos = writeIndex;
                                     return FlushWindow(result);
                                 }
                                 availIn--;
-                                bits |= ((Context.ok[nextIn++]) & 0xff) << bitCount;
+                                bits |= ((Context.InputBuffer[nextIn++]) & 0xff) << bitCount;
                                 bitCount += 8;
                             }
                             bits >>= temp;
                             bitCount -= temp;
 
-                            repeat += (bits & BitMasks.wl[extraBits]);
+                            repeat += (bits & BitMasks.LowBits[extraBits]);
                             bits >>= extraBits;
                             bitCount -= extraBits;
 
@@ -545,15 +547,15 @@ internal sealed partial class BlockInflater
                             if (index + repeat > 258 + (temp & 0x1f) + ((temp >> 5) & 0x1f) || ((code == 16) && index < 1))
                             {
                                 CodeLengths = null;
-                                mode = BlockState.Bad;
-                                Context.ou = Messages.amh(970808822);
+                                mode = InflateBlockMode.Bad;
+                                Context.Message = Messages.amh(970808822);
 
-                                result = -3;
+                                result = ZlibConst.Z_DATA_ERROR;
                                 BitBuffer = bits;
                                 BitCount = bitCount;
-                                Context.om = availIn;
-                                Context.oo += nextIn - Context.ol;
-                                Context.ol = nextIn;
+                                Context.AvailableBytesIn = availIn;
+                                Context.TotalBytesIn += nextIn - Context.NextIn;
+                                Context.NextIn = nextIn;
                                 WritePos = writeIndex;
                                 return FlushWindow(result);
                             }
@@ -569,61 +571,62 @@ internal sealed partial class BlockInflater
                     }
 
                     // Lookup widths of 9 for literal/length and 6 for distance. Both trees go into
-                    // HuffmanTable, and their start indices come back in tl and td.
+                    // HuffmanTable, and their start indices come back in literalTreeStart and
+                    // distanceTreeStart.
                     TableIndex[0] = -1;
-                    int[] bl = new int[] { 9 };
-                    int[] bd = new int[] { 6 };
-                    int[] tl = new int[1];
-                    int[] td = new int[1];
+                    int[] literalLookupBits = new int[] { 9 };
+                    int[] distanceLookupBits = new int[] { 6 };
+                    int[] literalTreeStart = new int[1];
+                    int[] distanceTreeStart = new int[1];
 
                     temp = CodeCounts;
-                    temp = Trees.we(257 + (temp & 0x1f),
+                    temp = Trees.BuildDynamicTrees(257 + (temp & 0x1f),
                     1 + ((temp >> 5) & 0x1f),
-                    CodeLengths, bl, bd, tl, td, HuffmanTable, Context);
+                    CodeLengths, literalLookupBits, distanceLookupBits, literalTreeStart, distanceTreeStart, HuffmanTable, Context);
 
-                    if (temp != 0)
+                    if (temp != ZlibConst.Z_OK)
                     {
-                        if (temp == -3)
+                        if (temp == ZlibConst.Z_DATA_ERROR)
                         {
                             CodeLengths = null;
-                            mode = BlockState.Bad;
+                            mode = InflateBlockMode.Bad;
                         }
                         result = temp;
 
                         BitBuffer = bits;
                         BitCount = bitCount;
-                        Context.om = availIn;
-                        Context.oo += nextIn - Context.ol;
-                        Context.ol = nextIn;
+                        Context.AvailableBytesIn = availIn;
+                        Context.TotalBytesIn += nextIn - Context.NextIn;
+                        Context.NextIn = nextIn;
                         WritePos = writeIndex;
                         return FlushWindow(result);
                     }
 
-                    Codes.va(bl[0], bd[0], HuffmanTable, tl[0], HuffmanTable, td[0]);
+                    Codes.Init(literalLookupBits[0], distanceLookupBits[0], HuffmanTable, literalTreeStart[0], HuffmanTable, distanceTreeStart[0]);
 
-                    mode = BlockState.Codes;
+                    mode = InflateBlockMode.Codes;
                     break;
 
-                case BlockState.Codes:
-                    // Codes.va(this, ...) works on the fields, so the locals are written back
+                case InflateBlockMode.Codes:
+                    // Codes.Process(this, ...) works on the fields, so the locals are written back
                     // before the call and reloaded after it.
                     BitBuffer = bits;
                     BitCount = bitCount;
-                    Context.om = availIn;
-                    Context.oo += nextIn - Context.ol;
-                    Context.ol = nextIn;
+                    Context.AvailableBytesIn = availIn;
+                    Context.TotalBytesIn += nextIn - Context.NextIn;
+                    Context.NextIn = nextIn;
                     WritePos = writeIndex;
-                    result = Codes.va(this, result);
+                    result = Codes.Process(this, result);
 
-                    // Any result other than 1 is passed up after a flush.
-                    if (result != 1)
+                    // Any result other than Z_STREAM_END is passed up after a flush.
+                    if (result != ZlibConst.Z_STREAM_END)
                     {
                         return FlushWindow(result);
                     }
-                    result = 0;
+                    result = ZlibConst.Z_OK;
 
-                    nextIn = Context.ol;
-                    availIn = Context.om;
+                    nextIn = Context.NextIn;
+                    availIn = Context.AvailableBytesIn;
                     bits = BitBuffer;
                     bitCount = BitCount;
                     writeIndex = WritePos;
@@ -631,15 +634,15 @@ internal sealed partial class BlockInflater
 
                     if (LastBlock == 0)
                     {
-                        mode = BlockState.Type;
+                        mode = InflateBlockMode.Type;
                     }
                     else
                     {
-                        mode = BlockState.Dry;
+                        mode = InflateBlockMode.Dry;
                     }
                     break;
 
-                case BlockState.Dry:
+                case InflateBlockMode.Dry:
                     // Drains the window after the final block. If output room runs out, the call
                     // returns and this step repeats on the next call.
                     WritePos = writeIndex;
@@ -650,44 +653,44 @@ internal sealed partial class BlockInflater
                     {
                         BitBuffer = bits;
                         BitCount = bitCount;
-                        Context.om = availIn;
-                        Context.oo += nextIn - Context.ol;
-                        Context.ol = nextIn;
+                        Context.AvailableBytesIn = availIn;
+                        Context.TotalBytesIn += nextIn - Context.NextIn;
+                        Context.NextIn = nextIn;
                         WritePos = writeIndex;
                         return FlushWindow(result);
                     }
-                    mode = BlockState.Done;
+                    mode = InflateBlockMode.Done;
                     break;
 
-                case BlockState.Done:
-                    // The decoder stays here, so every later call returns 1 again.
-                    result = 1;
+                case InflateBlockMode.Done:
+                    // The decoder stays here, so every later call returns Z_STREAM_END again.
+                    result = ZlibConst.Z_STREAM_END;
                     BitBuffer = bits;
                     BitCount = bitCount;
-                    Context.om = availIn;
-                    Context.oo += nextIn - Context.ol;
-                    Context.ol = nextIn;
+                    Context.AvailableBytesIn = availIn;
+                    Context.TotalBytesIn += nextIn - Context.NextIn;
+                    Context.NextIn = nextIn;
                     WritePos = writeIndex;
                     return FlushWindow(result);
 
-                case BlockState.Bad:
-                    // Bad is terminal, so every later call returns -3.
-                    result = -3;
+                case InflateBlockMode.Bad:
+                    // Bad is terminal, so every later call returns Z_DATA_ERROR.
+                    result = ZlibConst.Z_DATA_ERROR;
                     BitBuffer = bits;
                     BitCount = bitCount;
-                    Context.om = availIn;
-                    Context.oo += nextIn - Context.ol;
-                    Context.ol = nextIn;
+                    Context.AvailableBytesIn = availIn;
+                    Context.TotalBytesIn += nextIn - Context.NextIn;
+                    Context.NextIn = nextIn;
                     WritePos = writeIndex;
                     return FlushWindow(result);
 
                 default:
-                    result = -2;
+                    result = ZlibConst.Z_STREAM_ERROR;
                     BitBuffer = bits;
                     BitCount = bitCount;
-                    Context.om = availIn;
-                    Context.oo += nextIn - Context.ol;
-                    Context.ol = nextIn;
+                    Context.AvailableBytesIn = availIn;
+                    Context.TotalBytesIn += nextIn - Context.NextIn;
+                    Context.NextIn = nextIn;
                     WritePos = writeIndex;
                     return FlushWindow(result);
             }
@@ -720,15 +723,15 @@ internal sealed partial class BlockInflater
     /// </summary>
     internal int IsFinished()
     {
-        return mode == BlockState.Lens ? 1 : 0;
+        return mode == InflateBlockMode.Lens ? 1 : 0;
     }
 
     /** Flush as much pending output as possible. */
     internal int FlushWindow(int result)
     {
         // Copies pending bytes in at most two runs: first up to WritePos or the window end, then
-        // from 0 to WritePos after a wrap. Each run is capped by Context.os. For example,
-        // WindowSize 32768, ReadPos 32000 and WritePos 500 copy 768 bytes, then 500.
+        // from 0 to WritePos after a wrap. Each run is capped by Context.AvailableBytesOut. For
+        // example, WindowSize 32768, ReadPos 32000 and WritePos 500 copy 768 bytes, then 500.
         for (int pass = 0; pass < 2; pass++)
         {
             int count;
@@ -747,33 +750,33 @@ internal sealed partial class BlockInflater
             // work to be done?
             if (count == 0)
             {
-                // -5 is kept only when bytes are pending but none could be copied. Otherwise it
-                // becomes 0.
-                if (result == -5)
+                // Z_BUF_ERROR is kept only when bytes are pending but none could be copied.
+                // Otherwise it becomes Z_OK.
+                if (result == ZlibConst.Z_BUF_ERROR)
                 {
-                    result = 0;
+                    result = ZlibConst.Z_OK;
                 }
                 return result;
             }
 
-            if (count > Context.os)
-                count = Context.os;
-            if (count != 0 && result == -5)
+            if (count > Context.AvailableBytesOut)
+                count = Context.AvailableBytesOut;
+            if (count != 0 && result == ZlibConst.Z_BUF_ERROR)
             {
-               result = 0;
+               result = ZlibConst.Z_OK;
             }
 
-            Context.os -= count;
-            Context.ot += count;
+            Context.AvailableBytesOut -= count;
+            Context.TotalBytesOut += count;
 
             // The checksum covers exactly the bytes handed out, in order.
             if (ChecksumSource != null)
             {
-                Context.ox = Checksum = global::Checksum.jx(Checksum, Window, ReadPos, count);
+                Context.Adler32 = Checksum = global::Checksum.Adler32(Checksum, Window, ReadPos, count);
             }
 
-            System.Array.Copy(Window, ReadPos, Context.op, Context.oq, count);
-            Context.oq += count;
+            System.Array.Copy(Window, ReadPos, Context.OutputBuffer, Context.NextOut, count);
+            Context.NextOut += count;
             ReadPos += count;
 
             // set read pointer

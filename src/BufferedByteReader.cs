@@ -18,7 +18,7 @@ internal sealed class BufferedByteReader
 
 	public BufferedByteReader(Stream stream)
 	{
-		Guard.sw(stream, Messages.amh(970816605));
+		Guard.ThrowIfNull(stream, Messages.amh(970816605));
 		this.stream = stream;
 	}
 

@@ -2,7 +2,7 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 
-internal class ConnectingDataConnection : ____00__
+internal class ConnectingDataConnection : DataConnection
 {
     readonly IPEndPoint _endPoint;
     readonly Socket _socket;

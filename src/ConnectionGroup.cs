@@ -49,7 +49,7 @@ internal sealed class ConnectionGroup
     public void AddConnection(Connection connection)
     {
         connections.Add(connection);
-        connection.AddProgress(OnProgress);
+        connection.AddProgressHandler(OnProgress);
     }
 
     public void RemoveConnection(Connection connection)
@@ -62,7 +62,7 @@ internal sealed class ConnectionGroup
         m_callbackThreadWasCanceledSignal.Set();
     }
 
-    public void RunAll()
+    public void CancelAll()
     {
         foreach (Connection connection in connections)
         {

@@ -26,7 +26,7 @@ internal sealed class FileHelper
 		using (FileStream stream = File.OpenRead(path))
 		{
 			// Reads exactly the length the file has when opened.
-			return new StreamBytesReader(stream).yv(stream.Length);
+			return new StreamBytesReader(stream).ReadBytes(stream.Length);
 		}
 	}
 

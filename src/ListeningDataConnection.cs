@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Limilabs.FTP.Client;
 
-internal class ListeningDataConnection : ____00__
+internal class ListeningDataConnection : DataConnection
 {
     readonly Socket _listener;
     Socket _accepted;
@@ -13,7 +13,7 @@ internal class ListeningDataConnection : ____00__
     public ListeningDataConnection(IPAddress address, Range portRange)
     {
         _listener = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
-        new ____0_0_(address, portRange)._0(_listener);
+        new SocketOptions(address, portRange).BindWithRetry(_listener);
         _listener.Listen(1);
     }
 

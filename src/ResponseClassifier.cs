@@ -4,71 +4,71 @@ using Limilabs.FTP.Client;
 
 internal class ResponseClassifier
 {
-    public ___00_0_ Classify(string text)
+    public ResponseKind Classify(string text)
     {
         if (string.IsNullOrEmpty(text))
         {
-            return ___00_0_._0;
+            return ResponseKind.Unknown;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.___0;
+            return ResponseKind.___0;
         }
         if (text.Contains(_____0._0("q61K7FOtfFWuGi3yulCpPA==")))
         {
-            return ___00_0_.___;
+            return ResponseKind.___;
         }
         if (text.Contains(_____0._0("awStr3hyiHDP+pfu6WisLw==")))
         {
-            return ___00_0_.__;
+            return ResponseKind.__;
         }
         if (text.Contains(_____0._0("9x0ido7/zacfBsmeOuIm0g==")))
         {
-            return ___00_0_.__0;
+            return ResponseKind.__0;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.____;
+            return ResponseKind.____;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.__000;
+            return ResponseKind.__000;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.__00_;
+            return ResponseKind.__00_;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.__0_;
+            return ResponseKind.__0_;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.__0__;
+            return ResponseKind.__0__;
         }
         if (text.Contains(_____0._0("5BPUX/Wvud3JDMpTitifxQ==")))
         {
-            return ___00_0_.___00;
+            return ResponseKind.___00;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.__00;
+            return ResponseKind.__00;
         }
         if (text.Contains(_____0._0("JE72uM+OGxoAbp6KdsPOWQ==")))
         {
-            return ___00_0_.__0_0;
+            return ResponseKind.__0_0;
         }
         if (text.Contains(_____0._0("")))
         {
-            return ___00_0_.___0_;
+            return ResponseKind.___0_;
         }
-        return ___00_0_._0;
+        return ResponseKind.Unknown;
     }
 
-    public ___00_0_ Classify(FtpResponse response)
+    public ResponseKind Classify(FtpResponse response)
     {
-        ___00_0_ kind = Classify(response.Message);
-        if (kind != 0)
+        ResponseKind kind = Classify(response.Message);
+        if (kind != ResponseKind.Unknown)
         {
             return kind;
         }

@@ -8,13 +8,13 @@ using Limilabs.FTP.Client;
 internal class ResponseLineReader
 {
     const string FirewallHint = "Please make sure that antivirus and firewall software are disabled or configured correctly.";
-    readonly __0_0__0 _reader;
+    readonly BufferedByteReader _reader;
     readonly Encoding _encoding;
 
     public ResponseLineReader(Stream stream, Encoding encoding)
     {
         _encoding = encoding;
-        _reader = new __0_0__0(stream);
+        _reader = new BufferedByteReader(stream);
     }
 
     public string ReadLine()
@@ -27,7 +27,7 @@ internal class ResponseLineReader
         byte[] result;
         try
         {
-            result = _reader.___();
+            result = _reader.ReadLineBytes();
 
             if (result == null)
             {
@@ -38,15 +38,14 @@ internal class ResponseLineReader
         {
             throw new FtpException(ex.Message + _____0._0(""), ex);
         }
-        Log.__00(result);
+        Log.ReceivedLine(result);
         return result;
     }
 
     public async Task<string> ReadLineAsync()
     {
-        Encoding encoding = _encoding;
         byte[] line = await ReadLineBytesAsync();
-        return encoding.GetString(line);
+        return _encoding.GetString(line);
     }
 
     public async Task<byte[]> ReadLineBytesAsync()
@@ -54,7 +53,7 @@ internal class ResponseLineReader
         byte[] array;
         try
         {
-            array = await _reader.__00_();
+            array = await _reader.ReadLineBytesAsync();
             if (array == null)
             {
                 throw new Exception("Tried to read a line. No data received.");
@@ -64,7 +63,7 @@ internal class ResponseLineReader
         {
             throw new FtpException(ex.Message + " " + FirewallHint, ex);
         }
-        Log.__00(array);
+        Log.ReceivedLine(array);
         return array;
     }
 
@@ -74,13 +73,13 @@ internal class ResponseLineReader
         {
             if (Log.Enabled)
             {
-                byte[] array = _reader.__00(count);
-                Log.__0_(array);
+                byte[] array = _reader.ReadBytes(count);
+                Log.ReceivedData(array);
                 destination.Write(array, 0, count);
             }
             else
             {
-                _reader.__0_(count, destination);
+                _reader.CopyBytesTo(count, destination);
             }
         }
         catch (Exception ex)
@@ -95,13 +94,13 @@ internal class ResponseLineReader
         {
             if (Log.Enabled)
             {
-                byte[] result = await _reader.__0_0(count);
-                Log.__0_(result);
+                byte[] result = await _reader.ReadBytesAsync(count);
+                Log.ReceivedData(result);
                 destination.Write(result, 0, count);
             }
             else
             {
-                await _reader.__0__(count, destination);
+                await _reader.CopyBytesToAsync(count, destination);
             }
         }
         catch (Exception ex)

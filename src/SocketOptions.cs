@@ -38,9 +38,9 @@ internal sealed class SocketOptions
                 // bind.
                 var localendpoint = NextEndPoint();
 
-                Limilabs.FTP.Log.awy(Messages.amh(970802217) + localendpoint);
+                Limilabs.FTP.Log.Info(Messages.amh(970802217) + localendpoint);
                 socket.Bind(localendpoint);
-                Limilabs.FTP.Log.awy(Messages.amh(970802238) + localendpoint);
+                Limilabs.FTP.Log.Info(Messages.amh(970802238) + localendpoint);
 
                 break;
             }
@@ -55,6 +55,6 @@ internal sealed class SocketOptions
 
     private IPEndPoint NextEndPoint()
     {
-        return new IPEndPoint(this.address, this.portRange.auy());
+        return new IPEndPoint(this.address, this.portRange.NextPort());
     }
 }

@@ -18,7 +18,7 @@ internal partial class SslStreamFactory
 
     public SslStream Create(Stream stream)
     {
-        return new SslStream(stream, false, Configuration._0, Configuration.SelectLocalCertificate);
+        return new SslStream(stream, false, Configuration.ValidateRemoteCertificate, Configuration.SelectLocalCertificate);
     }
 
     public void Authenticate(SslStream stream)

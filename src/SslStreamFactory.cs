@@ -39,7 +39,7 @@ internal sealed partial class SslStreamFactory
     {
         // SetConfiguration must be called first. The inner stream is not left open, so closing the
         // SSL stream also closes outerStream.
-        var stream = new ClosingSslStream(outerStream, false, GetConfiguration().avx, GetConfiguration().SelectLocalCertificate);
+        var stream = new ClosingSslStream(outerStream, false, GetConfiguration().ValidateRemoteCertificate, GetConfiguration().SelectLocalCertificate);
 
         return stream;
     }

@@ -29,7 +29,7 @@ internal sealed class TcpSocketConnection : Connection
         m_socket.Connect(m_localEndPoint);
     }
 
-    public override void Close3()
+    public override void Disconnect()
     {
         if (m_socket != null)
             m_socket.Close();

@@ -16,8 +16,8 @@ namespace Limilabs.FTP.Client
 		public string Create(string content, long from, long length)
 		{
 			ThrowIf.IsArgumentNullOrEmpty(content, "content");
-			ThrowIf.IsTrue(length <= (long)0, "length");
-			ThrowIf.IsTrue(length < (long)0, "length");
+			ThrowIf.IsTrue(length <= 0, "length");
+			ThrowIf.IsTrue(length < 0, "length");
 			return string.Format("{0}ERB {1} {2}-{3}", new object[] { this.Create(), content, from, from + length });
 		}
 		private string Create()

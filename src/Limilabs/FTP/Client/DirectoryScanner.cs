@@ -40,29 +40,29 @@ namespace Limilabs.FTP.Client
 				}
 			}
 		}
-		private void AddFolderIfMatch(string dirExample)
+		private void AddFolderIfMatch(string folder)
 		{
-			if (this._options.FolderMatcher.Matches(Path.GetFileName(dirExample)))
+			if (this._options.FolderMatcher.Matches(Path.GetFileName(folder)))
 			{
-				this._localItems.Add(TargetLocalItem.CreateFolder(this.GetCurrentRelativePath(), dirExample));
-				this._folderStack.Push(Path.GetFileName(dirExample));
-				this.SearchFolder(dirExample);
+				this._localItems.Add(TargetLocalItem.CreateFolder(this.GetCurrentRelativePath(), folder));
+				this._folderStack.Push(Path.GetFileName(folder));
+				this.SearchFolder(folder);
 				this._folderStack.Pop();
 			}
 		}
-		private void AddItemIfMatch(string fileExample)
+		private void AddItemIfMatch(string file)
 		{
-			if (this._options.FileMatcher.Matches(Path.GetFileName(fileExample)))
+			if (this._options.FileMatcher.Matches(Path.GetFileName(file)))
 			{
-				long length = (new FileInfo(fileExample)).Length;
-				this._localItems.Add(TargetLocalItem.CreateFile(this.GetCurrentRelativePath(), fileExample, length));
+				long length = (new FileInfo(file)).Length;
+				this._localItems.Add(TargetLocalItem.CreateFile(this.GetCurrentRelativePath(), file, length));
 			}
 		}
 		private string[] GetCurrentRelativePath()
 		{
-			List<string> strs = new List<string>(this._folderStack);
-			strs.Reverse();
-			return strs.ToArray();
+			List<string> path = new List<string>(this._folderStack);
+			path.Reverse();
+			return path.ToArray();
 		}
 	}
 }

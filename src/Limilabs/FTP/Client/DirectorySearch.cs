@@ -37,23 +37,23 @@ namespace Limilabs.FTP.Client
 		}
 		private void Search(string folder)
 		{
-			foreach (FtpItem list in this._ftp.GetList(folder))
+			foreach (FtpItem item in this._ftp.GetList(folder))
 			{
-				if (list.IsFile)
+				if (item.IsFile)
 				{
-					this.AddFileIfMatch(folder, list);
+					this.AddFileIfMatch(folder, item);
 				}
 				else if (!this._options.Recursive)
 				{
 					continue;
 				}
-				else if (list.IsFolder)
+				else if (item.IsFolder)
 				{
-					this.AddFolderIfMatch(folder, list);
+					this.AddFolderIfMatch(folder, item);
 				}
-				else if (list.IsSymlink)
+				else if (item.IsSymlink)
 				{
-					this.HandleSymlink(folder, list);
+					this.HandleSymlink(folder, item);
 				}
 			}
 		}
@@ -62,8 +62,8 @@ namespace Limilabs.FTP.Client
 			if (this._options.FileMatcher.Matches(file))
 			{
 				long? size = file.Size;
-				long num = (size.HasValue ? size.GetValueOrDefault() : this._ftp.GetFileSize(PathBuilder.Combine(parentFolder, file.Name)));
-				this._items.Add(RemoteSearchItem.CreateFile(this.GetCurrentRelativePath(), parentFolder, file, num));
+				long fileSize = (size.HasValue ? size.GetValueOrDefault() : this._ftp.GetFileSize(PathBuilder.Combine(parentFolder, file.Name)));
+				this._items.Add(RemoteSearchItem.CreateFile(this.GetCurrentRelativePath(), parentFolder, file, fileSize));
 			}
 		}
 		private void AddFolderIfMatch(string parentFolder, FtpItem folderItem)
@@ -90,9 +90,9 @@ namespace Limilabs.FTP.Client
 		}
 		private string[] GetCurrentRelativePath()
 		{
-			List<string> strs = new List<string>(this._folderStack);
-			strs.Reverse();
-			return strs.ToArray();
+			List<string> path = new List<string>(this._folderStack);
+			path.Reverse();
+			return path.ToArray();
 		}
 	}
 }

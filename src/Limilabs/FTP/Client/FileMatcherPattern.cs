@@ -3,73 +3,73 @@ namespace Limilabs.FTP.Client
 {
 	internal class FileMatcherPattern : IFileMatcher, INameMatcher
 	{
-		private readonly string _fPattern;
-		private readonly bool _fIgnoreCasing;
+		private readonly string _pattern;
+		private readonly bool _ignoreCasing;
 		public FileMatcherPattern(string pattern) : this(pattern, true)
 		{
 		}
 		public FileMatcherPattern(string pattern, bool ignoreCasing)
 		{
 			ThrowIf.IsArgumentNull(pattern, "pattern");
-			this._fPattern = pattern;
-			this._fIgnoreCasing = ignoreCasing;
+			this._pattern = pattern;
+			this._ignoreCasing = ignoreCasing;
 		}
-		internal bool Recur(string str, int stringIndex, int patIdx, bool curly)
+		internal bool MatchFrom(string name, int nameIndex, int patternIndex, bool afterStar)
 		{
-			if (patIdx < 0)
+			if (patternIndex < 0)
 			{
-				if (stringIndex < 0)
+				if (nameIndex < 0)
 				{
 					return true;
 				}
-				return curly;
+				return afterStar;
 			}
-			if (stringIndex < 0)
+			if (nameIndex < 0)
 			{
-				return this._fPattern[patIdx] == '*' && this.Recur(str, stringIndex, patIdx - 1, true);
+				return this._pattern[patternIndex] == '*' && this.MatchFrom(name, nameIndex, patternIndex - 1, true);
 			}
-			char chr = this._fPattern[patIdx];
-			if (chr == '*')
+			char patternChar = this._pattern[patternIndex];
+			if (patternChar == '*')
 			{
-				return this.Recur(str, stringIndex, patIdx - 1, true);
+				return this.MatchFrom(name, nameIndex, patternIndex - 1, true);
 			}
-			if (chr != '?')
+			if (patternChar != '?')
 			{
-				if (this.Equ(str[stringIndex], patIdx))
+				if (this.CharMatches(name[nameIndex], patternIndex))
 				{
-					if (this.Recur(str, stringIndex - 1, patIdx - 1, false))
+					if (this.MatchFrom(name, nameIndex - 1, patternIndex - 1, false))
 					{
 						return true;
 					}
-					if (curly)
+					if (afterStar)
 					{
-						return this.Recur(str, stringIndex - 1, patIdx, true);
+						return this.MatchFrom(name, nameIndex - 1, patternIndex, true);
 					}
 					return false;
 				}
-				if (!curly)
+				if (!afterStar)
 				{
 					return false;
 				}
-				return this.Recur(str, stringIndex - 1, patIdx, true);
+				return this.MatchFrom(name, nameIndex - 1, patternIndex, true);
 			}
-			if (this.Recur(str, stringIndex - 1, patIdx - 1, false))
+			if (this.MatchFrom(name, nameIndex - 1, patternIndex - 1, false))
 			{
 				return true;
 			}
-			if (curly)
+			if (afterStar)
 			{
-				return this.Recur(str, stringIndex - 1, patIdx, true);
+				return this.MatchFrom(name, nameIndex - 1, patternIndex, true);
 			}
 			return false;
 		}
-		private bool Equ(char c, int patIdx)
+		private bool CharMatches(char c, int patternIndex)
 		{
-			if (c == this._fPattern[patIdx])
+			if (c == this._pattern[patternIndex])
 			{
 				return true;
 			}
-			if (!this._fIgnoreCasing || char.ToUpperInvariant(c) != char.ToUpperInvariant(this._fPattern[patIdx]))
+			if (!this._ignoreCasing || char.ToUpperInvariant(c) != char.ToUpperInvariant(this._pattern[patternIndex]))
 			{
 				return false;
 			}
@@ -83,7 +83,7 @@ namespace Limilabs.FTP.Client
 		public bool Matches(string name)
 		{
 			ThrowIf.IsArgumentNull(name, "name");
-			return this.Recur(name, name.Length - 1, this._fPattern.Length - 1, false);
+			return this.MatchFrom(name, name.Length - 1, this._pattern.Length - 1, false);
 		}
 	}
 }

@@ -27,13 +27,13 @@ namespace Limilabs.FTP.Client
 		public static bool IsValid(string line)
 		{
 			List<Token> tokens = (new ListingScanner(line)).Scan(4);
-			int num = tokens.Count - 2;
-			int num1 = 0;
-			while (num1 < num)
+			int lastStart = tokens.Count - 2;
+			int i = 0;
+			while (i < lastStart)
 			{
-				if (!ListingScanner_HiTachi.IsValidDate(tokens[num1].Value, tokens[num1 + 1].Value))
+				if (!ListingScanner_HiTachi.IsValidDate(tokens[i].Value, tokens[i + 1].Value))
 				{
-					num1++;
+					i++;
 				}
 				else
 				{
@@ -42,10 +42,10 @@ namespace Limilabs.FTP.Client
 			}
 			return false;
 		}
-		public static bool IsValidDate(string Date, string Time)
+		public static bool IsValidDate(string date, string time)
 		{
 			DateTime dateTime;
-			return DateTime.TryParseExact(string.Concat(Date, " ", Time), ListingScanner_HiTachi._dateFormats, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out dateTime);
+			return DateTime.TryParseExact(string.Concat(date, " ", time), ListingScanner_HiTachi._dateFormats, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out dateTime);
 		}
 	}
 }

@@ -46,11 +46,11 @@ namespace Limilabs.FTP.Client
 			item.Name = line.Substring(dateEnd + 1);
 			if (item.IsSymlink)
 			{
-				int num = item.Name.IndexOf(" -> ", StringComparison.Ordinal);
-				if (num != -1)
+				int arrowIndex = item.Name.IndexOf(" -> ", StringComparison.Ordinal);
+				if (arrowIndex != -1)
 				{
-					item.SymlinkPath = item.Name.Substring(num + 4);
-					item.Name = item.Name.Substring(0, num);
+					item.SymlinkPath = item.Name.Substring(arrowIndex + 4);
+					item.Name = item.Name.Substring(0, arrowIndex);
 				}
 			}
 			return item;
@@ -136,16 +136,16 @@ namespace Limilabs.FTP.Client
 			}
 			return null;
 		}
-		internal static DateTime ParseDate(string monthName, string lastSoString, string year)
+		internal static DateTime ParseDate(string monthName, string day, string year)
 		{
 			DateTime result;
-			if (ListingScanner_Unix.IsValidDate(monthName, lastSoString, year, out result))
+			if (ListingScanner_Unix.IsValidDate(monthName, day, year, out result))
 			{
 				return result;
 			}
-			throw new Exception(string.Format("Invalid Month \"{0}\", Last Seen/Year/Time \"{1}\" or Number \"{2}\" in DateTime found by scanner.", monthName, lastSoString, year));
+			throw new Exception(string.Format("Invalid Month \"{0}\", Last Seen/Year/Time \"{1}\" or Number \"{2}\" in DateTime found by scanner.", monthName, day, year));
 		}
-		private static bool IsValidDate(string monthName, string lastSoString, string year, out DateTime result)
+		private static bool IsValidDate(string monthName, string day, string year, out DateTime result)
 		{
 			bool useCurrentYear = false;
 			int dateTimeYear;
@@ -162,7 +162,7 @@ namespace Limilabs.FTP.Client
 				return false;
 			}
 			string month = GetMonth(monthName);
-			bool valid = DateTime.TryParseExact(string.Format("{0} {1} {2}", month, lastSoString, dateTimeYear), ListingScanner_Unix.TimestampFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
+			bool valid = DateTime.TryParseExact(string.Format("{0} {1} {2}", month, day, dateTimeYear), ListingScanner_Unix.TimestampFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
 			if (useCurrentYear)
 			{
 				if (result > DateTime.Now.Date)
